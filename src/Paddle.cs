@@ -40,7 +40,7 @@ public class Paddle : MonoBehaviour {
 
 	void FixedUpdate () {
 
-		if (ball.State == StateBall.Freeze) {
+		if (ball.State == StateBall.Adjust) {
 			PaddleMovement (); 
 		} else if (ball.State == StateBall.Aim) {
 			// In Aim, Shoot and Win the paddle stands still and ignores the mouse.

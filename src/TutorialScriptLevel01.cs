@@ -35,7 +35,7 @@ public class TutorialScriptLevel01 : MonoBehaviour {
 		// A click during Freeze or Aim hides the current hint and starts a new one that checks the
 		// state two seconds later.
 		if (Input.GetMouseButtonDown (0)) {
-			if (ball.State == StateBall.Freeze) {
+			if (ball.State == StateBall.Adjust) {
 				archytut01.SetActive (false);
 				StartCoroutine (TutorialLoop ());
 			} else if (ball.State == StateBall.Aim) {
@@ -63,7 +63,7 @@ public class TutorialScriptLevel01 : MonoBehaviour {
 	/// </summary>
 	IEnumerator TutorialLoop(){
 		yield return new WaitForSeconds (2);
-		if (ball.State == StateBall.Freeze) {
+		if (ball.State == StateBall.Adjust) {
 			archytut01.SetActive (true);
 			PlaySound ();
 		} else if (ball.State == StateBall.Aim) {
