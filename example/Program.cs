@@ -1,0 +1,25 @@
+using System;
+
+/// <summary>
+/// Starts the game at build index 0 and reads the player's commands from standard input until
+/// Application.Quit or the end of input.
+/// </summary>
+public static class Program
+{
+	public static void Main()
+	{
+		Game.Start();
+		string line;
+		while (!Game.Quit && (line = Console.ReadLine()) != null)
+		{
+			try
+			{
+				Game.Run(line);
+			}
+			catch (ArgumentException e)
+			{
+				Console.WriteLine(e.Message);
+			}
+		}
+	}
+}
