@@ -25,6 +25,7 @@ public static class Game
 	public static void Run(string line)
 	{
 		string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		Action call = null;
 		if (word.Length == 0)
 			return;
 		switch (word[0] + "/" + word.Length)
@@ -47,12 +48,11 @@ public static class Game
 			break;
 		case "press/3":
 		case "press/4":
-			if (!Press(Found(word[1]), word[2], word.Skip(3).Select(n => (object)Number(n)).ToArray()))
-				Console.WriteLine("no public " + word[2] + " on " + word[1]);
+			call = Press(word[1], word[2], word.Skip(3).Select(n => (object)Number(n)).ToArray());
 			break;
 		case "collide/3":
 		case "trigger/3":
-			Engine.Contact(Found(word[1]), Found(word[2]), word[0] == "trigger");
+			call = () => Engine.Contact(Found(word[1]), Found(word[2]), word[0] == "trigger");
 			break;
 		case "show/1":
 			Console.Write(Show());
@@ -61,7 +61,7 @@ public static class Game
 			Console.WriteLine("commands: wait S, click 0|1, key escape, move DX, mouse X Y, press OBJECT METHOD [NUMBER], collide A B, trigger A B, show");
 			return;
 		}
-		Engine.Frame();
+		Engine.Frame(call);
 	}
 
 	static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }
@@ -75,15 +75,15 @@ public static class Game
 	}
 
 	// What a UI button or slider does: the public method of a behaviour on that object.
-	static bool Press(GameObject target, string method, object[] args)
+	static Action Press(string name, string method, object[] args)
 	{
-		foreach (var script in target.components.OfType<MonoBehaviour>())
-			if (script.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance, args.Select(a => a.GetType()).ToArray()) != null)
-			{
-				Engine.Send(script, method, args);
-				return true;
-			}
-		return false;
+		return () =>
+		{
+			var script = Found(name).components.OfType<MonoBehaviour>().FirstOrDefault(s => s.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance, args.Select(a => a.GetType()).ToArray()) != null);
+			if (script == null)
+				throw new ArgumentException("no public " + method + " on " + name);
+			Engine.Send(script, method, args);
+		};
 	}
 
 	/// <summary>

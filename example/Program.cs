@@ -11,15 +11,6 @@ public static class Program
 		Game.Start();
 		string line;
 		while (!Game.Quit && (line = Console.ReadLine()) != null)
-		{
-			try
-			{
-				Game.Run(line);
-			}
-			catch (ArgumentException e)
-			{
-				Console.WriteLine(e.Message);
-			}
-		}
+			Game.Run(line);
 	}
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -160,7 +161,7 @@ public static class Scenes
 
 		string[] kinds = ElementBricks(index);
 		for (int i = 0; i < kinds.Length; i++)
-			Brick(kinds[i], i + 1, -7.5f + 3 * i, 5);
+			Brick(kinds[i], kinds.Take(i + 1).Count(k => k == kinds[i]), -7.5f + 3 * i, 5);
 		for (int i = 0; i < NeutralBricks; i++)
 			Brick("", i + 1, -3 + 6 * i, 8);
 

@@ -65,8 +65,9 @@ namespace UnityEngine
 					Awake(b);
 		}
 
-		// One frame of 0.02 s scaled time.
-		internal static void Frame()
+		// One frame of 0.02 s scaled time; a button press or a contact the example hands in comes
+		// after the physics step.
+		internal static void Frame(Action call = null)
 		{
 			frame++;
 			Time.deltaTime = 0.02f * Time.timeScale;
@@ -83,6 +84,8 @@ namespace UnityEngine
 					}
 			if (Time.timeScale > 0)
 				Each("FixedUpdate");
+			if (call != null)
+				Guard(() => { call(); return null; });
 			Each("Update");
 			Resume(r => r.wait is WaitForSeconds ? time >= r.until - 1e-6 : !(r.wait is WaitForEndOfFrame) && r.frame < frame);
 			Resume(r => r.wait is WaitForEndOfFrame);
