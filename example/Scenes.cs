@@ -30,6 +30,7 @@ public static class Scenes
 
 	static void Title()
 	{
+		Make("Main Camera", new Vector3(0, 0, -18)).AddComponent<Camera>();
 		var navigation = Make("TitleScreenNavigation").AddComponent<TitleScreenNavigation>();
 		navigation.Options = Hidden("Options");
 		navigation.Intro = Hidden("Intro");

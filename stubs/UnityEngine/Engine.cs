@@ -46,6 +46,7 @@ namespace UnityEngine
 			frame = 0;
 			time = 0;
 			mouseX = 0;
+			mousePosition = Vector3.zero;
 			lastLog = null;
 		}
 
