@@ -292,22 +292,19 @@ public static class Scenes
 		return box;
 	}
 
+	// A child starts where its parent stands.
 	static GameObject Make(string name, Transform parent = null)
 	{
-		var made = new GameObject(name);
-		if (parent != null)
-		{
-			made.transform.position = parent.position;
-			made.transform.parent = parent;
-		}
-		return made;
+		var created = Make(name, parent == null ? Vector3.zero : parent.position);
+		created.transform.parent = parent;
+		return created;
 	}
 
 	static GameObject Make(string name, Vector3 position)
 	{
-		var made = new GameObject(name);
-		made.transform.position = position;
-		return made;
+		var created = new GameObject(name);
+		created.transform.position = position;
+		return created;
 	}
 
 	static GameObject Hidden(string name)
