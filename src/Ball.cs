@@ -235,7 +235,7 @@ public class Ball : MonoBehaviour {
 				
 			PauseFunction ();	
 		}
-		else if(State == StateBall.Aim) {
+		else if(State == StateBall.Aim && paused == false) {
 			
 			PauseFunction();
 			

@@ -266,8 +266,13 @@ public class JobTests
 	public void EscapePausesAndTheMenuLeaves()
 	{
 		Level(2);
-		Launch();
-		Run("collide Ball BrickTutorial1", "key escape");
+		Run("click 0", "key escape", "click 0");
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(StateBall.Aim, BallScript.State);
+		Run("key escape");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(Shown("PauseMenu"));
+		Run("mouse 640 700", "click 0", "collide Ball BrickTutorial1", "key escape");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(Shown("PauseMenu"));
 		Assert.True(Cursor.visible);
