@@ -237,11 +237,10 @@ public class Ball : MonoBehaviour {
 		}
 		else if(State == StateBall.Aim && paused == false) {
 			
-			PauseFunction();
-			
 			Screen.lockCursor = false;
 			Cursor.visible = false;
 			Shoot ();
+			PauseFunction();
 			
 		
 		}

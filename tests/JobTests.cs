@@ -268,6 +268,7 @@ public class JobTests
 		Level(2);
 		Run("click 0", "key escape", "click 0");
 		Assert.Equal(0f, Time.timeScale);
+		Assert.True(Cursor.visible);
 		Assert.Equal(StateBall.Aim, BallScript.State);
 		Run("key escape");
 		Assert.Equal(1f, Time.timeScale);
