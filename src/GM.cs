@@ -53,6 +53,7 @@ public class GM : MonoBehaviour {
 	void Awake () {
 
 		score = 0;
+		highscore = 0;
 		
 		themeSong = GameObject.Find ("Music(Clone)");
 		Destroy (themeSong);

@@ -194,6 +194,9 @@ public class JobTests
 		// 0.002 a step until the bar passes 700 / maxScore 4600
 		Run("wait 2");
 		Assert.InRange(Get<Image>("ScoreBar").fillAmount, 700 / 4600f, 700 / 4600f + 0.002f);
+		// another stage with no saved high score shows this run's score, not the last stage's
+		Run("key escape", "press PauseMenu GoToMap", "press WorldMapNavigation Level01", "collide Ball Bricks1");
+		Assert.Equal("500", Get<Text>("Highscore").text);
 	}
 
 	[Fact]
