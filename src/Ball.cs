@@ -494,9 +494,8 @@ public class Ball : MonoBehaviour {
 			archy.SetInteger("archyAnim", 2);
 			StartCoroutine(ReturnToIdle(2f));
 			
-			// Random.Range with ints excludes the maximum, so this yields 1–3 and padSound04 is
-			// never picked.
-			int getSound = Random.Range(1, 4);
+			// Random.Range with ints excludes the maximum, so this yields 1–4, one for each pad sound.
+			int getSound = Random.Range(1, 5);
 			if(getSound == 1) 
 				Instantiate(padSound01);
 	
@@ -521,8 +520,8 @@ public class Ball : MonoBehaviour {
 		// HANDLER FOR BALL BRICK COLLISION -> SOUND
 		else if (col.gameObject.name != "Atlas_Bricks_02_1"){
 		
-			// Yields 1–4, so colSound05 is never picked.
-			int getSound = Random.Range(1, 5);
+			// Yields 1–5, one for each collision sound.
+			int getSound = Random.Range(1, 6);
 			if(getSound == 1)
 				Instantiate(colSound01);
 	
@@ -584,8 +583,8 @@ public class Ball : MonoBehaviour {
 			
 			archy.SetInteger("archyAnim", 3);
 			Instantiate(lossSound01);
-			// Always 1, so lossSound03 is never played.
-			int getSound = Random.Range (1,2);
+			// Yields 1 or 2, so lossSound02 or lossSound03 follows lossSound01.
+			int getSound = Random.Range (1,3);
 			if(getSound == 1) 
 				Instantiate(lossSound02);
 			else if(getSound == 2)
@@ -627,8 +626,8 @@ public class Ball : MonoBehaviour {
 		state = StateBall.Win;
 		Cursor.visible = true;
 		rb.velocity = Vector3.zero;
-		// Always 1, so only winSound01 plays.
-		int getSound = Random.Range (1,2);
+		// Yields 1 or 2, one for each win sound.
+		int getSound = Random.Range (1,3);
 		if(getSound == 1) 
 				Instantiate(winSound01);
 		if(getSound == 2)

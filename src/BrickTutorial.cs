@@ -42,8 +42,8 @@ public class BrickTutorial : MonoBehaviour {
 			GM.instance.DestroyBrick();
 			StartCoroutine(TimedDestroy(60));
 			
-			// Yields 1 or 2; sound03 is never played.
-			int getSound = Random.Range (1,3);
+			// Yields 1, 2 or 3, one for each break sound.
+			int getSound = Random.Range (1,4);
 			
 			if(getSound == 1)
 				Instantiate(sound01);

@@ -182,7 +182,7 @@ public class JobTests
 		Assert.Equal("200", Get<Text>("Highscore").text);
 		Assert.Equal(1, Count("waterParticles(Clone)"));
 		Assert.Equal(1, Count("Points(Clone)"));
-		Assert.Equal(1, Count("sound01(Clone)") + Count("sound02(Clone)"));
+		Assert.Equal(1, Count("sound01(Clone)") + Count("sound02(Clone)") + Count("sound03(Clone)"));
 		Run("collide Ball BrickWater1", "collide Ball Bricks1");
 		Assert.Equal(700f, GM.score);
 		Assert.Equal(2, Get<GM>("GM").bricks);
@@ -217,7 +217,7 @@ public class JobTests
 		Assert.Equal(new Vector2(0, 0), Get<Rigidbody2D>("Ball").velocity);
 		Assert.Equal(new Vector3(2, -7, 0), At("Ball"));
 		Assert.Equal(1, Count("lossSound01(Clone)"));
-		Assert.Equal(1, Count("lossSound02(Clone)"));
+		Assert.Equal(1, Count("lossSound02(Clone)") + Count("lossSound03(Clone)"));
 		Assert.NotEqual(new Vector3(0, 0, -18), At("Main Camera"));
 		Run("wait 0.2");
 		Assert.Equal(new Vector3(0, 0, -18), At("Main Camera"));
@@ -235,7 +235,7 @@ public class JobTests
 		Break("Tutorial", 3);
 		Assert.Equal(StateBall.Win, BallScript.State);
 		Assert.Equal(new Vector2(0, 0), Get<Rigidbody2D>("Ball").velocity);
-		Assert.Equal(1, Count("winSound01(Clone)"));
+		Assert.Equal(1, Count("winSound01(Clone)") + Count("winSound02(Clone)"));
 		Assert.Equal(3600f, GM.score);
 		Assert.True(Shown("ball01") && Shown("ball02") && Shown("ball03"));
 		Assert.False(Shown("Life01") || Shown("Life02") || Shown("Life03"));
