@@ -2,10 +2,7 @@ using UnityEngine;
 
 public class CreditScript : MonoBehaviour {
 
-	/// <summary>
-	/// Key-down polled in FixedUpdate can miss presses on frames with no physics step.
-	/// </summary>
-	void FixedUpdate()
+	void Update()
 	{
 		if (Input.GetKeyDown(KeyCode.Escape))
 		Quit();
