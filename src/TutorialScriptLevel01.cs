@@ -32,7 +32,7 @@ public class TutorialScriptLevel01 : MonoBehaviour {
 	
 	void FixedUpdate () {
 
-		// A click during Freeze or Aim hides the current hint and starts a new one that checks the
+		// A click during Adjust or Aim hides the current hint and starts a new one that checks the
 		// state two seconds later.
 		if (Input.GetMouseButtonDown (0)) {
 			if (ball.State == StateBall.Adjust) {
