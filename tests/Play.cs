@@ -12,11 +12,10 @@ using Xunit;
 /// </summary>
 static class Play
 {
-	// A new run: the high score is a script's static, which a run starts without.
+	// A new run.
 	public static void New(int progress = 0)
 	{
 		Game.Start();
-		GM.highscore = 0;
 		if (progress > 0)
 			PlayerPrefs.SetInt("Level Progression", progress);
 	}
