@@ -6,7 +6,7 @@ using System.Collections;
 /// handling.
 /// </summary>
 public class Ball : MonoBehaviour {
-	private UnityEngine.GameObject mainCamera;
+	private GameObject mainCamera;
 	private float shakeAmount ;
 	private float shakeTime;
 	public GameObject Paddle;
@@ -120,7 +120,7 @@ public class Ball : MonoBehaviour {
 			// Out-of-range values leave the stored element unchanged and only reset the animator.
 			default:
 				anim.SetInteger("stateElement", 0);
-				UnityEngine.Debug.Log("Element set value out of acceptable range.");
+				Debug.Log("Element set value out of acceptable range.");
 				break;
 			}
 		}
@@ -156,7 +156,7 @@ public class Ball : MonoBehaviour {
 				state = value;
 				break;
 			default:
-				UnityEngine.Debug.Log("StateBall set value out of acceptable range.");
+				Debug.Log("StateBall set value out of acceptable range.");
 				break;
 			}
 		}
