@@ -225,7 +225,7 @@ public class Ball : MonoBehaviour {
 		else if(State == StateBall.Adjust && paused == false) {
 				
 			Screen.lockCursor = true;
-			base.transform.position = Paddle.transform.position + offset;
+			transform.position = Paddle.transform.position + offset;
 			PauseFunction();
 			
 			// The same click that enters Aim is not consumed; Shoot runs next frame, so launching
@@ -610,8 +610,8 @@ public class Ball : MonoBehaviour {
 		if(ballIsMissing && lives >= 1){
 			
 			paddlecollider.enabled = true;
-			base.transform.position = BallPos;
-			base.transform.parent = Paddle.transform;
+			transform.position = BallPos;
+			transform.parent = Paddle.transform;
 			ballIsMissing = false;
 			State = StateBall.Adjust;
 			// The ball animation keeps running 30 frames after respawn, then stops until the next
