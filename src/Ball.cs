@@ -480,8 +480,7 @@ public class Ball : MonoBehaviour {
 	// FUNCTION SIMPLE LINEAR REFLECTION
 	float Reflection(Vector2 ballPos, Vector2 PaddlePos, float PaddleWidth) {
 		
-		float test = (ballPos.x - PaddlePos.x)/ PaddleWidth;
-		return test;
+		return (ballPos.x - PaddlePos.x)/ PaddleWidth;
 		
 	}
 	
@@ -508,10 +507,10 @@ public class Ball : MonoBehaviour {
 			else if(getSound == 4) 
 				Instantiate(padSound04);
 
-			var paddlePos = (Vector2)transform.position;
+			var ballPos = (Vector2)transform.position;
 			var padPos = (Vector2)col.transform.position;
 			var padWidth = ((BoxCollider2D)col.collider).size.x;
-			var direction = Reflection(paddlePos,padPos, padWidth);
+			var direction = Reflection(ballPos,padPos, padWidth);
 			// Horizontal part from the hit offset with a fixed upward part of 1; e.g. 0.25 gives
 			// (0.24, 0.97) before scaling by thrust.
 			var ballDir = new Vector2(direction,1).normalized;
