@@ -25,13 +25,11 @@ public class Preview : MonoBehaviour {
 
 		Vector3 mousePos = Input.mousePosition - playerBallPos;
 
-		Vector3 vel = mousePos; 
-
 		Vector2 curPos = new Vector2 (transform.position.x, transform.position.y);
 
 
 		// The ray starts offcast above the ball so it does not hit the ball's own collider.
-		RaycastHit2D hit = Physics2D.Raycast(curPos + offcast, vel);
+		RaycastHit2D hit = Physics2D.Raycast(curPos + offcast, mousePos);
 
 
 		// With no hit, the last hit point is kept, so the line can point to an old target.
